@@ -372,9 +372,7 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
                 // above, so it can only hide more columns and never brings a hidden one back.
                 if (bMobileDevice || bTabletDevice)
                 {
-                    // TrendIndicator and LTPIndicator are compared by enum name, not by numeric
-                    // value, unlike the other ids in this list.
-                    if (strIdArr[i] == MarketMovementEnum.TrendIndicator.ToString()
+                    if (strIdArr[i] == ((int)MarketMovementEnum.TrendIndicator).ToString()
                     || strIdArr[i] == ((int)MarketMovementEnum.InitialOpenInterest).ToString()
                     || strIdArr[i] == ((int)MarketMovementEnum.Token).ToString()
                     || strIdArr[i] == ((int)MarketMovementEnum.LTQ).ToString()
@@ -382,11 +380,11 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
                     || strIdArr[i] == ((int)MarketMovementEnum.ISIN).ToString()
                     || strIdArr[i] == ((int)MarketMovementEnum.Security_Id).ToString()
                     || strIdArr[i] == ((int)MarketMovementEnum.Change).ToString()
-                    || strIdArr[i] == MarketMovementEnum.LTPIndicator.ToString()
+                    || strIdArr[i] == ((int)MarketMovementEnum.LTPIndicator).ToString()
                     || strIdArr[i] == ((int)MarketMovementEnum.PercentChange).ToString()
                     || strIdArr[i] == "ISIN"// Added for ISIN 
                         || strIdArr[i] == "OldToken" // Added for OldToken 
-                        || strNamesArr[i] == Convert.ToString((int)MarketMovementEnum.Alert)
+                        || strIdArr[i] == ((int)MarketMovementEnum.Alert).ToString()
                         || strNamesArr[i] == Convert.ToString("GlobalIndexFlag")
                         || strNamesArr[i] == Convert.ToString("SPOSFlag")
                     )
