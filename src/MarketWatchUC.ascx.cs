@@ -709,12 +709,12 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
             {
                 strTemp="30";
             }
+            return Convert.ToInt32(strTemp);
         }
         catch (Exception)
         {
-            strTemp = "30";
+            return 30;
         }
-        return Convert.ToInt32(strTemp);
     }
 
     public void SetUserObject(FT.TradingBL.User objCurrUser)

@@ -75,7 +75,7 @@ public class MarketWatchUCTests
         ucMW.IsMobileDevice = bPhone;
         ucMW.IsTabletDevice = bTablet;
         ucMW.SetUserObject(objUser);
-        ucMW.MarketWatchColumnsWidth("1~120|2~80|18~40|News~50|13~50|9~60");
+        ucMW.MarketWatchColumnsWidth("1~120|2~80|3~wide|18~40|News~50|13~50|9~60");
         ucMW.InitialiseMarketWatch("1", "Default", dtRows ?? Rows(), bPhone);
         return ucMW;
     }
@@ -101,7 +101,7 @@ public class MarketWatchUCTests
         Assert.False(ucMW.ErrorFlag);
         Assert.Equal(strIds, ucMW.Grid.Columns.Cast<BoundField>().Select(bf => bf.DataField));
         Assert.Equal(new[] { "Symbol", "Last Price", "Prev. Close", "Trend", "News" }, ucMW.Grid.Columns.Cast<BoundField>().Take(5).Select(bf => bf.HeaderText));
-        // 3 has no width entry and takes 30; hidden columns add nothing.
+        // 3 has a non-numeric width and takes 30; hidden columns add nothing.
         Assert.Equal(new[] { 120, 80, 30, 40, 50, 50, 0, 0, 0 }, ucMW.Grid.Columns.Cast<BoundField>().Select(bf => (int)bf.HeaderStyle.Width.Value));
         Assert.Equal(Unit.Pixel(370), ucMW.Grid.Width);
         Assert.Contains(">RELIANCE</td>", Html(ucMW));
