@@ -207,9 +207,7 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
                 // The raw name is only used to look up the culture-specific header text, which
                 // then replaces it. The hidden-column checks further down compare strNamesArr[i],
                 // not this translated header.
-                string strColName = ResourceManager.GetCultureSpecificNames(objColumnAttributes.strColName);
-
-                objColumnAttributes.strColName = strColName;
+                objColumnAttributes.strColName = ResourceManager.GetCultureSpecificNames(objColumnAttributes.strColName);
                 objColumnAttributes.strColId = strIdArr[i];
                 objColumnAttributes.iColWidth = GetColumnWidth(strWidthArr, strIdArr[i]);
                 // Desktop and mobile share one CSS set. Tablets get their own classes, and on
@@ -269,7 +267,7 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
                     )
                     objColumnAttributes.HorizontalAlign = HorizontalAlign.Left;
                     //Remove, Action and Alert columns should be center aligned
-                else if (strIdArr[i] == strRemove.ToString() || strIdArr[i] == strAction.ToString() || strIdArr[i] == ((int)MarketMovementEnum.Alert).ToString())
+                else if (strIdArr[i] == strRemove || strIdArr[i] == strAction || strIdArr[i] == ((int)MarketMovementEnum.Alert).ToString())
                     objColumnAttributes.HorizontalAlign = HorizontalAlign.Center;
                 //Price field is right aligned
                 else if (strIdArr[i] == ((int)MarketMovementEnum.LTP).ToString())
@@ -385,8 +383,8 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
                     || strIdArr[i] == "ISIN"// Added for ISIN 
                         || strIdArr[i] == "OldToken" // Added for OldToken 
                         || strIdArr[i] == ((int)MarketMovementEnum.Alert).ToString()
-                        || strNamesArr[i] == Convert.ToString("GlobalIndexFlag")
-                        || strNamesArr[i] == Convert.ToString("SPOSFlag")
+                        || strNamesArr[i] == "GlobalIndexFlag"
+                        || strNamesArr[i] == "SPOSFlag"
                     )
                     {
                         objColumnAttributes.isVisible = false;
