@@ -448,17 +448,16 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
             #endregion
 
             #region Pending
-            // This local hides the IsTabletDevice property. The row styling and BindReportGrid use
-            // this request-based detection, while the column layout above uses the bTabletDevice
-            // field.
-            bool IsTabletDevice = Utility.IsTabletDevice();
+            // The row styling and BindReportGrid use this request-based detection, while the column
+            // layout above uses the bTabletDevice field.
+            bool bTabletRequest = Utility.IsTabletDevice();
 
             if (bMobileDevice)
             {
                 ftgMW.GridRowCss = "grdRows mwCntTxt mwRwCsr";
                 ftgMW.GridAltRowCss = "grdAltRows mwCntTxt mwRwCsr";
             }
-            else if (IsTabletDevice)
+            else if (bTabletRequest)
             {
                 ftgMW.CssClass = "w100";
                 ftgMW.GridRowCss = "bc6 h25";
@@ -473,7 +472,7 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
             #endregion
             // Binding runs after FilterDataTable, so the grid shows only rows allowed by the
             // RowFilter, or none if the table was cleared.
-            ftgMW.BindReportGrid(dtMktWatch, lstfgMWColumns, bMobileDevice, IsTabletDevice);
+            ftgMW.BindReportGrid(dtMktWatch, lstfgMWColumns, bMobileDevice, bTabletRequest);
         }
         catch (Exception error)
         {
@@ -499,7 +498,7 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
             string strNSE_CM;
             string strNSE_FO;
             string strBSE_CA;
-            string strBSE_FO;
+            string strBSE_CURRENCY;
             // When this is true, the exchange-level switches in configuration override the user's
             // rights, and OFF turns off both segments of that exchange.
             if(frmMobile)
@@ -520,12 +519,12 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
                 if (ConfigManager.LBS_BSE_ON == "OFF")
                 {
                     strBSE_CA = "OFF";
-                    strBSE_FO = "OFF";
+                    strBSE_CURRENCY = "OFF";
                 }
                 else
                 {
                     strBSE_CA = dictExchange[((int)ExchangeFlag.BSE).ToString()];
-                    strBSE_FO = dictExchange[((int)ExchangeFlag.BSE_CURRENCY).ToString()];
+                    strBSE_CURRENCY = dictExchange[((int)ExchangeFlag.BSE_CURRENCY).ToString()];
                 }
                 #endregion
             }
@@ -534,7 +533,7 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
                 strNSE_CM = dictExchange[((int)ExchangeFlag.NSE).ToString()];
                 strNSE_FO = dictExchange[((int)ExchangeFlag.NSE_FO).ToString()];
                 strBSE_CA = dictExchange[((int)ExchangeFlag.BSE).ToString()];
-                strBSE_FO = dictExchange[((int)ExchangeFlag.BSE_CURRENCY).ToString()];
+                strBSE_CURRENCY = dictExchange[((int)ExchangeFlag.BSE_CURRENCY).ToString()];
             }
             string strIPO = dictExchange[((int)ExchangeFlag.IPO).ToString()];
             string strMCX_FO = dictExchange[((int)ExchangeFlag.MCX_FO).ToString()];
@@ -546,7 +545,7 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
             string strNSE_COM = dictExchange[((int)ExchangeFlag.NSE_COM).ToString()];
             string strACE = dictExchange[((int)ExchangeFlag.ACE).ToString()];
             string strICEX_CURRENCY = dictExchange[((int)ExchangeFlag.ICEX_CURRENCY).ToString()];
-            string strNation_Lang_Exchange = dictExchange[((int)ExchangeFlag.NATIONALSTOCKEXCHANGEOFINDIAGIFTEXCHANGE).ToString()];
+            string strNSE_GIFT = dictExchange[((int)ExchangeFlag.NATIONALSTOCKEXCHANGEOFINDIAGIFTEXCHANGE).ToString()];
             string strMSC = dictExchange[((int)ExchangeFlag.MSC).ToString()];
             string strNCDX = dictExchange[((int)ExchangeFlag.NCDX).ToString()];
             string strBSE_COM = dictExchange[((int)ExchangeFlag.BSE_COM).ToString()];
@@ -570,7 +569,7 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
                     strMktSegId = strMktSegId + ",";
                 strMktSegId = strMktSegId + ((int)Exchange.BSE).ToString();
             }
-            if (strBSE_FO == "ON")
+            if (strBSE_CURRENCY == "ON")
             {
                 if (strMktSegId.Trim() != String.Empty)
                     strMktSegId = strMktSegId + ",";
@@ -645,7 +644,7 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
                 strMktSegId = strMktSegId + ((int)Exchange.ICEX_CURRENCY).ToString();
                 strMktSegId = strMktSegId + "," + ((int)Exchange.ICEX_CM).ToString();
             }
-            if (strNation_Lang_Exchange == "ON")
+            if (strNSE_GIFT == "ON")
             {
                 if (strMktSegId.Trim() != String.Empty)
                     strMktSegId = strMktSegId + ",";
@@ -699,15 +698,15 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
     /// </summary>
     private int GetColumnWidth(string[] strWidthArr, string strID)
     {
-        string strTemp = string.Empty;
+        string strWidth = string.Empty;
         try
         {
-            strTemp = CommonMethods.FindValue(strWidthArr, strID);
-            if (strTemp.Trim().Length == 0)
+            strWidth = CommonMethods.FindValue(strWidthArr, strID);
+            if (strWidth.Trim().Length == 0)
             {
-                strTemp="30";
+                strWidth="30";
             }
-            return Convert.ToInt32(strTemp);
+            return Convert.ToInt32(strWidth);
         }
         catch (Exception)
         {
