@@ -148,8 +148,7 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
     /// <param name="dtMktWatchData">DataTable containing Market Watch data</param>
     public void InitialiseMarketWatch(String lsProfileId, string lsProfileName, DataTable dtMktWatchData, bool frmMobile)
     {
-        // Exceptions from binding are only logged here, so a caller gets no signal that the grid
-        // failed to load.
+        // BindDataGrid catches its own failures and sets ErrorFlag and ErrorMsg; this catch only logs.
         try
         {
             strDefaultProfId = lsProfileId;
