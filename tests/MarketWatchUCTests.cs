@@ -93,7 +93,7 @@ public class MarketWatchUCTests
     }
     #endregion
 
-    #region One test a job
+    #region Showing, filtering and laying out the grid
     [Fact]
     public void ProfileGetsOneColumnPerIdWithHeaderAndWidth()
     {
