@@ -697,10 +697,9 @@ public partial class UserControls_MarketWatchUC :FT.BaseUC
     /// </summary>
     private int GetColumnWidth(string[] strWidthArr, string strID)
     {
-        string strWidth = string.Empty;
         try
         {
-            strWidth = CommonMethods.FindValue(strWidthArr, strID);
+            string strWidth = CommonMethods.FindValue(strWidthArr, strID);
             if (strWidth.Trim().Length == 0)
             {
                 strWidth="30";
